@@ -1,0 +1,1 @@
+namespace GoogleMobileAds.Api{public enum NativeAdType{CustomTemplate}}
