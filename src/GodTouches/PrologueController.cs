@@ -4,7 +4,6 @@
  * and two more, the next release activates changeAnimeCanvas, and startAdventure swaps the
  * prologue canvas for the main one.
  */
-using FFF.Manager;
 using UnityEngine;
 using UnityEngine.UI;
 
