@@ -31,9 +31,12 @@ namespace UnityEngine
 			string folder = Path.Combine(Root, path);
 			if (!Directory.Exists(folder)) return new T[0];
 			return Directory.GetFiles(folder).OrderBy(f => f, StringComparer.Ordinal).Select(FromFile).Select(asset =>
-				asset is Texture2D tex && typeof(T) == typeof(Sprite)
-					? Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f), tex.name)
-					: asset).OfType<T>().ToArray();
+			{
+				if (!(asset is Texture2D tex) || typeof(T) != typeof(Sprite)) return asset;
+				Sprite sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+				sprite.name = tex.name;
+				return sprite;
+			}).OfType<T>().ToArray();
 		}
 
 		private static Object FromFile(string file)
@@ -71,11 +74,6 @@ namespace UnityEngine
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
 			return new Sprite { texture = texture, name = string.Empty };
-		}
-
-		internal static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, string name)
-		{
-			return new Sprite { texture = texture, name = name };
 		}
 	}
 
