@@ -1,7 +1,7 @@
 /*
  * Base of the CAction tweens. Apply advances an action by a frame's time and returns a negative
  * value while it runs, and zero or more once it has reached its end. InterpolateAction hands its
- * subclass the progress f = elapsed / second, never above 1, so the last step lands on End.
+ * subclass the progress f = elapsed / second, never above 1, so the last step lands on the end value.
  */
 using System;
 
@@ -18,16 +18,16 @@ namespace CAction
 		///////////////////////////////////////////////////////////////////////////
 		protected float		_Second;
 		protected float		_Elapsed = 0.0f;
+		protected T		_End;
 		protected Easing.Func	_EaseFunc;
 		// 実行時に読まれるので、生成後に書き換えた値から始まる
 		public T Start { get; set; }
-		public T End { get; set; }
 		///////////////////////////////////////////////////////////////////////////
 		protected InterpolateAction( float second, T start, T end, Easing.Func easeF = null )
 		{
 			_Second		= second;
 			Start		= start;
-			End		= end;
+			_End		= end;
 			_EaseFunc	= easeF ?? Easing.Linear;
 		}
 		///////////////////////////////////////////////////////////////////////////
@@ -37,7 +37,7 @@ namespace CAction
 		{
 			_Elapsed += deltaTime;
 			var f = ( _Second > 0.0f ) ? Math.Min( _Elapsed / _Second, 1.0f ) : 1.0f;
-			Interpolate( Start, End, f );
+			Interpolate( Start, _End, f );
 			return ( f < 1.0f ) ? -1.0f : Math.Max( _Elapsed - _Second, 0.0f );
 		}
 	}
