@@ -40,11 +40,13 @@ static public class NSDebug
 	[Conditional("_NS_ENABLE_CONSOLE_LOG_")]
 	static public void LogFormat(string message, params object[] args)
 	{
+		UnityEngine.Debug.LogFormat(message, args);
 	}
 
 	[Conditional("_NS_ENABLE_CONSOLE_LOG_")]
 	static public void LogWarningFormat(string message, params object[] args)
 	{
+		UnityEngine.Debug.LogWarningFormat(message, args);
 	}
 
 	/// <summary>

@@ -451,6 +451,10 @@ public class PartsTests : World
 	{
 		NSDebug.Log("logged through NSDebug");
 		Assert.Contains("logged through NSDebug", Output);
+		NSDebug.LogFormat("{0} of {1}", 3, 9);
+		NSDebug.LogWarningFormat("low: {0}", 2);
+		Assert.Contains("3 of 9", Output);
+		Assert.Contains("Warning: low: 2", Output);
 		NSDebug.Assert(true, "fine");
 		Exception e = Assert.Throws<Exception>(() => NSDebug.Assert(false, "broken"));
 		Assert.Equal("ASSERT!! : broken", e.Message);
