@@ -59,10 +59,16 @@ public static class Player
 		if (!t.gameObject.activeSelf) return;
 		text.Append(new string(' ', depth * 2)).Append(t.name);
 		Text label = t.GetComponent<Text>();
+		TextMesh mesh = t.GetComponent<TextMesh>();
 		Image image = t.GetComponent<Image>();
-		if (label != null) text.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
-		else if (image != null && image.sprite != null) text.Append(" [").Append(image.sprite.name != "" ? image.sprite.name : image.sprite.texture.name).Append(']');
+		SpriteRenderer renderer = t.GetComponent<SpriteRenderer>();
+		string words = label != null ? label.text : mesh != null ? mesh.text : null;
+		Sprite sprite = image != null ? image.sprite : renderer != null ? renderer.sprite : null;
+		if (words != null) text.Append(" \"").Append(words.Replace("\n", "\\n")).Append('"');
+		else if (sprite != null) text.Append(" [").Append(sprite.name != "" ? sprite.name : sprite.texture.name).Append(']');
 		if (t.GetComponent<Button>() != null) text.Append(" (button)");
+		AudioSource sound = t.GetComponent<AudioSource>();
+		if (sound != null && sound.isPlaying) text.Append(" (playing)");
 		text.Append('\n');
 		foreach (Transform child in t) Describe(child, depth + 1, text);
 	}

@@ -59,14 +59,14 @@ public static class Scenes
 		return animator;
 	}
 
-	private static void Camera()
+	internal static void Camera()
 	{
 		GameObject camera = Obj("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 	}
 
-	// Music plays on awake and the controller keeps it across scenes.
+	// Music plays on awake and the controller keeps it across scenes, so only the Title scene has it.
 	private static void Music()
 	{
 		GameObject music = Obj("SoundController");
@@ -156,7 +156,6 @@ public static class Scenes
 		adventure.dayChangeAnimeCanvas = Obj("dayChangeAnimeCanvas", t, false);
 		adventure.dayChangeAnimeCanvas.AddComponent<GodTouches.AnimationController>();
 		Clip(adventure.dayChangeAnimeCanvas, 1.5f, "OnDayChangeAnimeNow", "OnDayChangeAnimeNow2", "OnDayChangeAnimeEnd");
-		Music();
 	}
 
 	private static void BuildResult()
@@ -208,6 +207,5 @@ public static class Scenes
 			reward.imageWhite = result.imageWhite;
 			reward.btnFavorite = result.btnFavorite;
 		}
-		Music();
 	}
 }

@@ -350,6 +350,7 @@ public class GameTests : World
 		Player.Start();
 		SoundController music = SoundController.Instance;
 		Load("Qestion");
+		Assert.Single(StandIn.Roots, r => r.name == "SoundController");
 		Assert.True(music != null && music.GetComponent<AudioSource>().isPlaying);
 		Assert.Same(music, SoundController.Instance);
 		PlayerPrefs.SetString("keymusic", "1");
