@@ -1,12 +1,18 @@
 // Unity's part for a console: reads a player's commands, one a line, from standard input.
 //   wait SECONDS | click NAME | tap | look | quit
+// With the argument parts it shows the reusable parts instead (Parts.cs).
 using System;
 using System.Globalization;
 
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
+		if (args.Length > 0 && args[0] == "parts")
+		{
+			Parts.Run();
+			return;
+		}
 		Player.Start();
 		string line;
 		while ((line = Console.ReadLine()) != null)

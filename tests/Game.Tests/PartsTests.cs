@@ -131,20 +131,14 @@ public class PartsTests : World
 
 	private AnimationController Sequence(Animator animator, bool loop, bool noDestroy)
 	{
-		return StandIn.Build(() =>
+		var steps = new List<AnimationController.kAnimationTiming>
 		{
-			var steps = new List<AnimationController.kAnimationTiming>
-			{
-				new AnimationController.kAnimationTiming { StartWait = 0.5f, NextAnimator = animator, StartStateName = "Run", EndAnimName = "", CallBack = Note("callback 1"), FirstCallBack = Note("first 1") },
-				new AnimationController.kAnimationTiming { StartWait = 0.2f, CallBack = Note("callback 2"), FirstCallBack = Note("first 2") },
-			};
-			AnimationController sequence = new GameObject("sequence").AddComponent<AnimationController>();
-			Set(sequence, "_CallList", steps);
-			Set(sequence, "_isLoop", loop);
-			Set(sequence, "_WhenEndNoDestroy", noDestroy);
-			sequence.OnDestroyCallBack = () => _calls.Add("destroyed");
-			return sequence;
-		});
+			new AnimationController.kAnimationTiming { StartWait = 0.5f, NextAnimator = animator, StartStateName = "Run", EndAnimName = "", CallBack = Note("callback 1"), FirstCallBack = Note("first 1") },
+			new AnimationController.kAnimationTiming { StartWait = 0.2f, CallBack = Note("callback 2"), FirstCallBack = Note("first 2") },
+		};
+		AnimationController sequence = Parts.Sequence(steps, loop, noDestroy);
+		sequence.OnDestroyCallBack = () => _calls.Add("destroyed");
+		return sequence;
 	}
 
 	private static Animator Clip()
@@ -241,62 +235,20 @@ public class PartsTests : World
 		foreach (float to in new[] { 100f, 300f, 230f })
 		{
 			view.transform.position = Vector3.zero;
-			Drag(swipe, 200f, to);
+			Parts.Drag(swipe, 200f, to);
 		}
 		Assert.Equal(new[] { true, false }, reported);
 		Assert.Equal(0f, view.transform.position.x);
 		swipe.SetStopDrag(true);
-		Drag(swipe, 200f, 100f);
+		Parts.Drag(swipe, 200f, 100f);
 		Assert.Equal(2, reported.Count);
 		Assert.Equal(0f, view.transform.position.x);
-	}
-
-	private static void Drag(CharaSwipeView swipe, float from, float to)
-	{
-		StandIn.SetMouse(new Vector3(from, 0f, 0f), true);
-		StandIn.Frame();
-		swipe.OnDragBegin();
-		StandIn.SetMouse(new Vector3(to, 0f, 0f), true);
-		StandIn.Frame();
-		swipe.OnDrag();
-		StandIn.SetMouse(new Vector3(to, 0f, 0f), false);
-		StandIn.Frame();
-		swipe.OnDragEnd();
-	}
-
-	// The dialog prefab, as Unity's asset database would serve it.
-	private static void DialogPrefab<T>(string path) where T : UIDialog
-	{
-		StandIn.Build(() =>
-		{
-			var root = new GameObject(path);
-			root.AddComponent<Canvas>();
-			UIDialogView view = root.AddComponent<UIDialogView>();
-			T dialog = root.AddComponent<T>();
-			T Part<T>(string name, Transform parent) where T : Component { var go = new GameObject(name); go.transform.parent = parent; return go.AddComponent<T>(); }
-			Text Label(string name, Transform parent) { return Part<Text>(name, parent); }
-			Button Press(string name, UnityAction click) { var go = new GameObject(name); go.transform.parent = root.transform; go.AddComponent<Image>(); Button b = go.AddComponent<Button>(); b.onClick.AddListener(click); return b; }
-			Set(view, "_lblTitle", Label("title", root.transform));
-			Set(view, "_lblText", Label("message", root.transform));
-			Set(view, "_childCnavas", new Canvas[0]);
-			Button yes = Press("yes", dialog.OnClickYes);
-			Set(dialog, "_view", view);
-			Set(dialog, "_lblYes", Label("yesLabel", yes.transform));
-			Set(dialog, "_spYes", Part<Image>("yesSprite", yes.transform));
-			if (dialog is UIDialog_YesNo yesNo)
-			{
-				Button no = Press("no", yesNo.OnClickNo);
-				Set(dialog, "_lblNo", Label("noLabel", no.transform));
-				Set(dialog, "_spNo", Part<Image>("noSprite", no.transform));
-			}
-			StandIn.RegisterPrefab(path, root);
-		});
 	}
 
 	[Fact]
 	public void ADialogOpensAndYesRunsItsCallbackThenClosesAndDestroysIt()
 	{
-		DialogPrefab<UIDialog_Yes>("Common/UIDialog_Yes");
+		Parts.DialogPrefab<UIDialog_Yes>("Common/UIDialog_Yes");
 		UIDialog_Yes dialog = UIDialog_Yes.Open("Notice", "Hello");
 		Assert.Equal("<color=#000000>Notice</color>", GameObject.Find("title").GetComponent<Text>().text);
 		Assert.Equal("<color=#000000>Hello</color>", GameObject.Find("message").GetComponent<Text>().text);
@@ -324,7 +276,7 @@ public class PartsTests : World
 	[Fact]
 	public void AYesNoDialogRunsNoOnceAndSwapsLabelsForSprites()
 	{
-		DialogPrefab<UIDialog_YesNo>("Common/UIDialog_YesNo");
+		Parts.DialogPrefab<UIDialog_YesNo>("Common/UIDialog_YesNo");
 		UIDialog_YesNo dialog = UIDialog_YesNo.Open("Question", "Sure?").SetTextYesNo("OK", "");
 		Assert.Equal("OK", GameObject.Find("yesLabel").GetComponent<Text>().text);
 		Assert.True(GameObject.Find("yesSprite") == null && GameObject.Find("noLabel") == null && GameObject.Find("noSprite") != null);
