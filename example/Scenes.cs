@@ -17,7 +17,7 @@ public static class Scenes
 		StandIn.RegisterScene("Bookmark", () => Camera());
 	}
 
-	private static GameObject Obj(string name, Transform parent = null, bool active = true)
+	internal static GameObject Obj(string name, Transform parent = null, bool active = true)
 	{
 		var go = new GameObject(name);
 		go.transform.parent = parent;
@@ -25,21 +25,21 @@ public static class Scenes
 		return go;
 	}
 
-	private static Text Label(string name, Transform parent, string text = "")
+	internal static Text Label(string name, Transform parent, string text = "")
 	{
 		Text label = Obj(name, parent).AddComponent<Text>();
 		label.text = text;
 		return label;
 	}
 
-	private static GameObject Picture(string name, Transform parent, bool active = true)
+	internal static GameObject Picture(string name, Transform parent, bool active = true)
 	{
 		GameObject go = Obj(name, parent, active);
 		go.AddComponent<Image>();
 		return go;
 	}
 
-	private static Button Press(string name, Transform parent, UnityAction onClick, bool active = true)
+	internal static Button Press(string name, Transform parent, UnityAction onClick, bool active = true)
 	{
 		GameObject go = Picture(name, parent, active);
 		Button button = go.AddComponent<Button>();
