@@ -223,6 +223,8 @@ public class AdMobRewardController : MonoBehaviour
 
             // リワード広告のインスタンスを取得する
             this.rewardBasedVideo = RewardBasedVideoAd.Instance;
+            // Start registered the handlers already: they are taken off before they are added again.
+            RemoveRewardBasedVideoHandlers();
 
             //AdMob側からリワード広告について通知されるイベントにハンドラを登録する
             // 広告の読み込みが完了した際に呼ばれます
@@ -243,6 +245,23 @@ public class AdMobRewardController : MonoBehaviour
             RequestRewardBasedVideo();
 
         }
+    }
+
+    // The ad instance outlives this scene, so the handlers are taken off when this object goes.
+    void OnDestroy()
+    {
+        RemoveRewardBasedVideoHandlers();
+    }
+
+    private void RemoveRewardBasedVideoHandlers()
+    {
+        RewardBasedVideoAd.Instance.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+        RewardBasedVideoAd.Instance.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        RewardBasedVideoAd.Instance.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+        RewardBasedVideoAd.Instance.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+        RewardBasedVideoAd.Instance.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        RewardBasedVideoAd.Instance.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
     }
 
     //  広告の視聴を行うメソッド

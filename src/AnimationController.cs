@@ -161,7 +161,8 @@ public class AnimationController : MonoBehaviour
 
 	/// <summary>
 	/// An index of 0 means the running step and replays it at once. An index of n names the nth
-	/// upcoming step, stored at _CallList[n-1] because the running step was removed.
+	/// upcoming step, stored at _CallList[n-1] because the running step was removed. In the loop
+	/// snapshot, which still holds every step, it stands after the steps already started.
 	/// </summary>
 	public void SetStartAnimationName(string animName, int index)
 	{
@@ -175,7 +176,7 @@ public class AnimationController : MonoBehaviour
 		timing.StartStateName = animName;
 		if (!_loopCopyCallList.IsNullOrCountZero())
 		{
-			_loopCopyCallList[index] = timing;
+			_loopCopyCallList[_loopCopyCallList.Count - _CallList.Count + index - 1] = timing;
 		}
 		_CallList[index - 1] = timing;
 	}

@@ -1,10 +1,8 @@
 /*
  * Reimplements common LINQ operators as extension methods over List, arrays and IEnumerable, using
  * plain loops, and adds list construction and in-place shuffling. Most helpers treat a null source
- * as empty and return a new list or default instead of throwing. Several use IsNullOrCountZero as
- * their emptiness test, and that test also counts a null first element as empty. Its rule
- * therefore carries into CountNoLinq, CastNoLinq, the parameterless FirstOrDefaultNoLinq and the
- * first DistinctNoLinq.
+ * as empty and return a new list or default instead of throwing. IsNullOrCountZero also counts a
+ * null first element as empty, so the parameterless FirstOrDefaultNoLinq returns default for it.
  */
 using System.Collections.Generic;
 using System;
@@ -257,7 +255,7 @@ public static class GenelicList_Ext
 	public static int CountNoLinq<TSource>(this List<TSource> sourceList, Predicate<TSource> predicate)
 	{
 		int ret = 0;
-		if (sourceList.IsNullOrCountZero())
+		if (sourceList == null)
 		{
 			return ret;
 		}
@@ -365,15 +363,15 @@ public static class GenelicList_Ext
 		}
 		List<TSource> workList = new List<TSource>(sourceList);
 
-		while (workList.IsNullOrCountZero() == false)
+		while (workList.Count > 0)
 		{
 			TSource oneSource = workList[0];
 			workList.RemoveAt(0);
-			int removeIndex = workList.FindIndex(li => li.Equals(oneSource) == true);
+			int removeIndex = workList.FindIndex(li => Equals(li, oneSource) == true);
 			while (removeIndex != -1)
 			{
 				workList.RemoveAt(removeIndex);
-				removeIndex = workList.FindIndex(li => li.Equals(oneSource) == true);
+				removeIndex = workList.FindIndex(li => Equals(li, oneSource) == true);
 			}
 
 			retValue.Add(oneSource);
@@ -414,7 +412,7 @@ public static class GenelicList_Ext
 
 	public static List<TDst> CastNoLinq<TSource, TDst>(this List<TSource> sourceList)
 	{
-		if (sourceList.IsNullOrCountZero())
+		if (sourceList == null)
 		{
 			return new List<TDst>();
 		}
@@ -436,8 +434,8 @@ public static class GenelicList_Ext
 		return retValue;
 	}
 	/// <summary>
-	/// Mutates the list in place. Each position is swapped with an index drawn from CRandom.Inst,
-	/// so an element can move several times.
+	/// Mutates the list in place. Each position is swapped with itself or a later index drawn from
+	/// CRandom.Inst, so every order is equally likely.
 	/// </summary>
 	public static void Shuffle<T>(this List<T> sourceList)
 	{
@@ -446,7 +444,7 @@ public static class GenelicList_Ext
 		{
 			//  ランダムな移動先を作る
 			T temp = sourceList[i];
-			int index = CRandom.Inst.Next(0, sourceList.Count - 1);
+			int index = CRandom.Inst.Next(i, sourceList.Count - 1);
 			sourceList[i] = sourceList[index];
 			sourceList[index] = temp;
 		}

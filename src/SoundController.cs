@@ -25,7 +25,12 @@ public class SoundController : MonoBehaviour
 
         if (DontDestroyEnabled)
         {           
-            if (resKey == "0")
+            if (resKey == "0" && SoundController.Instance != this)
+            {
+                // The kept controller already plays the music, so this duplicate goes.
+                Destroy(gameObject);
+            }
+            else if (resKey == "0")
             {
                 DontDestroyOnLoad(this);
             }

@@ -69,10 +69,10 @@ using System.Text;
         public bool Equals(StringEx other)
         {
             if ((object)other == null) { return false; }
-            return GetHashCode() == other.GetHashCode();
+            return this == other;
         }
 
-        public override int GetHashCode() { return _hash ^ _builder.GetHashCode(); }
+        public override int GetHashCode() { return _builder.ToString().GetHashCode(); }
 
         public string SubString(int startIndex, int length)
         {
@@ -257,11 +257,11 @@ using System.Text;
 
         public static implicit operator string(StringEx value)
         {
-            return value.ToString();
+            return (object)value == null ? null : value.ToString();
         }
 
         public static implicit operator StringBuilder(StringEx value)
         {
-            return value.ToStringBuilder();
+            return (object)value == null ? null : value.ToStringBuilder();
         }
     }

@@ -68,7 +68,7 @@ public class UIDialogView : MonoBehaviour
 			_baseCanvas.worldCamera = Camera.main;
 		}
 
-		if (_btnList == null)
+		if (_btnList == null || _btnList.Length == 0)
 		{
 			//指定がないならベースにあるボタン全て
 			ChangeButtonList(_baseCanvas.gameObject);

@@ -16,7 +16,7 @@ namespace CAction
 		///////////////////////////////////////////////////////////////////////////
 		public GameObject Target;
 		protected Image _TargetSprite = null;
-		protected Slider _TargetSlider = null;
+		protected UnityEngine.UI.Slider _TargetSlider = null;
 		protected float _Value;
 
 		///////////////////////////////////////////////////////////////////////////
@@ -29,9 +29,9 @@ namespace CAction
 			{
 				_Value = _TargetSprite.fillAmount;
 			}
-			else if( ( _TargetSlider = target.GetComponent<Slider>() ) != null )
+			else if( ( _TargetSlider = target.GetComponent<UnityEngine.UI.Slider>() ) != null )
 			{
-				_Value = _TargetSlider._Value;
+				_Value = _TargetSlider.value;
 			}
 			else
 			{
@@ -55,7 +55,7 @@ namespace CAction
 			}
 			else if( _TargetSlider != null )
 			{
-				_TargetSlider._Value	= sl;
+				_TargetSlider.value	= sl;
 			}
 			else
 			{

@@ -458,6 +458,10 @@ namespace GodTouches
             {
                 imageChara8.GetComponent<Image>().sprite = doGetImageTexture(resKey);
             }
+            else
+            {
+                imageChara8.GetComponent<Image>().color = new Color(1, 1, 1, 0);
+            }
 
         }
 

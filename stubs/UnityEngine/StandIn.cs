@@ -22,10 +22,16 @@ namespace UnityEngine
 		internal static string activeScene = string.Empty;
 		public static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
 
-		// Starts anew, as at an app launch: an empty world, PlayerPrefs read again from disk, then
-		// the [RuntimeInitializeOnLoadMethod] methods of the given assemblies.
+		// Starts anew, as at an app launch: an empty world (what a static field still holds of the
+		// last one is gone, equal to null), PlayerPrefs read again from disk, then the
+		// [RuntimeInitializeOnLoadMethod] methods of the given assemblies.
 		public static void Start(params Assembly[] assemblies)
 		{
+			foreach (GameObject go in All())
+			{
+				go.destroyed = true;
+				go.components.ForEach(c => c.destroyed = true);
+			}
 			roots.Clear();
 			destroyQueue.Clear();
 			coroutines.Clear();

@@ -54,6 +54,12 @@ namespace UnityEngine.UI
 		public float fillAmount = 1f;
 	}
 
+	public class Slider : Behaviour
+	{
+		public float value;
+		internal override bool usesRect { get { return true; } }
+	}
+
 	public struct ColorBlock
 	{
 		public Color disabledColor;

@@ -349,6 +349,8 @@ public class GameTests : World
 	{
 		Player.Start();
 		SoundController music = SoundController.Instance;
+		Load("Title");
+		Assert.Single(StandIn.Roots, r => r.name == "SoundController");
 		Load("Qestion");
 		Assert.Single(StandIn.Roots, r => r.name == "SoundController");
 		Assert.True(music != null && music.GetComponent<AudioSource>().isPlaying);

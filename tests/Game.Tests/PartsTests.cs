@@ -100,6 +100,10 @@ public class PartsTests : World
 		Assert.Equal(0.25f, bar.fillAmount, 4);
 		slider.Apply(0.5f);
 		Assert.Equal(0f, bar.fillAmount);
+		UnityEngine.UI.Slider gauge = new GameObject("gauge").AddComponent<UnityEngine.UI.Slider>();
+		gauge.value = 0.5f;
+		CAction.SliderTo.Create(gauge.gameObject, 1f, 1f).Apply(0.5f);
+		Assert.Equal(0.75f, gauge.value, 4);
 	}
 
 	[Fact]
@@ -184,6 +188,15 @@ public class PartsTests : World
 		Frames(120);
 		Assert.Equal(new[] { "callback 1", "first 2", "callback 2" }, _calls);
 		Assert.True(kept != null && !kept.enabled);
+
+		_calls.Clear();
+		var steps = new List<AnimationController.kAnimationTiming>();
+		foreach (string step in new[] { "1", "2", "3" }) steps.Add(new AnimationController.kAnimationTiming { StartWait = 0.1f, CallBack = Note(step) });
+		AnimationController renamed = Parts.Sequence(steps, true, false);
+		for (int i = 0; i < 60 && _calls.Count == 0; i++) StandIn.Frame();
+		renamed.SetStartAnimationName("Run", 1);
+		Frames(60);
+		Assert.Equal(new[] { "1", "2", "3", "1", "2", "3" }, _calls.GetRange(0, 6));
 	}
 
 	[Fact]
@@ -331,7 +344,8 @@ public class PartsTests : World
 		Assert.Null(text.SubString(3, 5));
 		Assert.True(text == "xbcd5" && text == (object)new StringBuilder("xbcd5") && text == new StringEx("xbcd5"));
 		Assert.True(text != "abcd5" && text != (object)new StringBuilder("x"));
-		Assert.True(text.Equals("xbcd5"));
+		Assert.True(text.Equals("xbcd5") && text.Equals(new StringEx("xbcd5")));
+		Assert.Single(new HashSet<StringEx> { text, new StringEx("xbcd5") });
 		StringEx copy = text & "!";
 		Assert.Equal("xbcd5!", copy.ToString());
 		Assert.Equal("xbcd5", text.ToString());
@@ -365,7 +379,7 @@ public class PartsTests : World
 		var nullFirst = new List<string> { null, "b" };
 		Assert.True(nullFirst.IsNullOrCountZero());
 		Assert.Null(nullFirst.FirstOrDefaultNoLinq());
-		Assert.Equal(0, nullFirst.CountNoLinq(s => true));
+		Assert.Equal(2, nullFirst.CountNoLinq(s => true));
 
 		var shuffled = new List<int>(list);
 		shuffled.Shuffle();
