@@ -192,7 +192,7 @@ public class AnimationController : MonoBehaviour
 		{
 			_loopCopyCallList.Clear();
 		}
-		UnityEngine.Object.Destroy(this);
+		Destroy(this);
 	}
 
 	private void _Destroy()
@@ -204,7 +204,7 @@ public class AnimationController : MonoBehaviour
 		if (_SelfObjectDestroy)
 		{
 			Destory();
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 		else
 		{
@@ -269,7 +269,7 @@ public class AnimationController : MonoBehaviour
 						Init();
 						if (_isAnimationEndPassive)
 						{
-							base.gameObject.SetActive(value: false);
+							gameObject.SetActive(false);
 						}
 					}
 					else if (!_WhenEndNoDestroy)
@@ -279,7 +279,7 @@ public class AnimationController : MonoBehaviour
 					else
 					{
 						// Disabling stops Update but keeps the component and its last state.
-						base.enabled = false;
+						enabled = false;
 					}
 				}
 				else if (_FirstCallBack != null)
@@ -374,23 +374,23 @@ public class AnimationController : MonoBehaviour
 	{
 		bool result = false;
 		AnimatorControllerParameter[] parameters = _StartAnimator.parameters;
-		foreach (AnimatorControllerParameter animatorControllerParameter in parameters)
+		foreach (AnimatorControllerParameter parameter in parameters)
 		{
-			if (animatorControllerParameter.name == paramName)
+			if (parameter.name == paramName)
 			{
 				if (typeof(T) == typeof(int))
 				{
-					retObj = (T)(object)animatorControllerParameter.defaultInt;
+					retObj = (T)(object)parameter.defaultInt;
 					result = true;
 				}
 				else if (typeof(T) == typeof(bool))
 				{
-					retObj = (T)(object)animatorControllerParameter.defaultBool;
+					retObj = (T)(object)parameter.defaultBool;
 					result = true;
 				}
 				else if (typeof(T) == typeof(float))
 				{
-					retObj = (T)(object)animatorControllerParameter.defaultFloat;
+					retObj = (T)(object)parameter.defaultFloat;
 					result = true;
 				}
 				break;
