@@ -21,7 +21,7 @@ public class CharaSwipeView : MonoBehaviour
     /// World x of the view after the latest OnDrag; OnDragEnd measures the swipe from this value,
     /// not from the pointer.
     /// </summary>
-    private float _lastPosX2;
+    private float _lastViewPosX;
 
     /// <summary> キャラチェンジした時のCallBack </summary>
     private System.Action<bool> _didChangeCallBack;
@@ -94,7 +94,7 @@ public class CharaSwipeView : MonoBehaviour
 
         _lastPosX = pos.x;
 
-        _lastPosX2 = _targetCharaView.transform.position.x;
+        _lastViewPosX = _targetCharaView.transform.position.x;
     }
 
     public void OnDragEnd()
@@ -107,7 +107,7 @@ public class CharaSwipeView : MonoBehaviour
         // A positive value means the view ended left of home. Past 0.5 units, the callback gets
         // true for left and false for right, and the view stays where it is; inside that band it
         // snaps home. Home x 0 and final x -0.8 gives 0.8, so the callback receives true.
-        float distanceX = _defaultPos.x - _lastPosX2;
+        float distanceX = _defaultPos.x - _lastViewPosX;
 
         if (distanceX > 0.5f)
         {

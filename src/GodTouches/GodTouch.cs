@@ -15,7 +15,7 @@ namespace GodTouches
 		private static readonly bool IsIOS     = Application.platform == RuntimePlatform.IPhonePlayer;
 		private static readonly bool IsEditor  = ! IsAndroid && ! IsIOS;
 
-        private static Vector3 prebPosition;
+        private static Vector3 prevPosition;
 
         public static GodPhase GetPhase()
         {
@@ -24,7 +24,7 @@ namespace GodTouches
 				// Press is tested first because GetMouseButton is also true on the press frame.
 				if( Input.GetMouseButtonDown(0))
 				{
-                    prebPosition = Input.mousePosition;
+                    prevPosition = Input.mousePosition;
 					return GodPhase.Began;
 				}
 				else if( Input.GetMouseButton(0) )
@@ -75,8 +75,8 @@ namespace GodTouches
                 if (phase != GodPhase.None)
                 {
                     var position = Input.mousePosition;
-                    var delta= position - prebPosition;
-                    prebPosition = position;
+                    var delta= position - prevPosition;
+                    prevPosition = position;
                     return delta;
                 }
             }

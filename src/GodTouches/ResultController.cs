@@ -105,8 +105,8 @@ namespace GodTouches
         // png取得
         Sprite doGetImageTexture(string path)
         {
-            Texture2D myTextureTest2D = Resources.Load(path) as Texture2D;
-            return Sprite.Create(myTextureTest2D, new Rect(0, 0, myTextureTest2D.width, myTextureTest2D.height), new Vector2(0.0f, 0.0f));
+            Texture2D texture = Resources.Load(path) as Texture2D;
+            return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.0f, 0.0f));
         }
 
         // 複数の画像が入っているファイルからピンポイントで取得（ファイル名、画像名を指定する必要あり）
@@ -278,25 +278,25 @@ namespace GodTouches
                 ran = new int[] { 7, 8, 9, 10, 11, 12, 22, 32, 33, 34, 41, 42, 43 }[UnityEngine.Random.Range(0, 13)];
             }
 
-            string resham1 = string.Empty;
+            string resHair = string.Empty;
             if (ran == 1 || ran == 2 || ran == 3 || ran == 7 || ran == 8 || ran == 9 || ran == 10 || ran == 11 || ran == 32 || ran == 33 || ran == 34)
             {
-                resham1 = "RawDate/png/Chara/b_hair_" + ran.ToString("000") + "_001";
-                imageChara1.GetComponent<Image>().sprite = doGetImageTexture(resham1);
+                resHair = "RawDate/png/Chara/b_hair_" + ran.ToString("000") + "_001";
+                imageChara1.GetComponent<Image>().sprite = doGetImageTexture(resHair);
             }
             else if (ran == 13 || ran == 14 || ran == 15 || ran == 41 || ran == 42 || ran == 43)
             {
-                resham1 = "RawDate/png/Chara/b_hair_" + ran.ToString("000") + "_" + UnityEngine.Random.Range(1, 3).ToString("000");
-                imageChara1.GetComponent<Image>().sprite = doGetImageTexture(resham1);
+                resHair = "RawDate/png/Chara/b_hair_" + ran.ToString("000") + "_" + UnityEngine.Random.Range(1, 3).ToString("000");
+                imageChara1.GetComponent<Image>().sprite = doGetImageTexture(resHair);
             }
             else
             {
-                resham1 = "0";
+                resHair = "0";
                 imageChara1.GetComponent<Image>().color = new Color(1, 1, 1, 0);
             }
 
             imageChara7.GetComponent<Image>().sprite = doGetImageTexture("RawDate/png/Chara/f_hair_" + ran.ToString("000"));
-            PlayerPrefs.SetString("keySaveHeroineNow_hair1", resham1);
+            PlayerPrefs.SetString("keySaveHeroineNow_hair1", resHair);
             PlayerPrefs.SetString("keySaveHeroineNow_hair2", "RawDate/png/Chara/f_hair_" + ran.ToString("000"));
 
 
