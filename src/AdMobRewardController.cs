@@ -89,12 +89,11 @@ public class AdMobRewardController : MonoBehaviour
             }
             else if (IsAdMode == 1)
             {
-                int KEY_HeroinesMax = 0;
-                KEY_HeroinesMax = PlayerPrefs.GetInt("key_HeroinesMax", 2);
-                KEY_HeroinesMax += 1;
+                int heroinesMax = PlayerPrefs.GetInt("key_HeroinesMax", 2);
+                heroinesMax += 1;
 
 
-                PlayerPrefs.SetInt("key_HeroinesMax", KEY_HeroinesMax);
+                PlayerPrefs.SetInt("key_HeroinesMax", heroinesMax);
                 PlayerPrefs.SetString("plusADKEY", "1");
                 
                 PlayerPrefs.Save();

@@ -658,10 +658,6 @@ namespace GodTouches
         {
             audioSource.clip = sound02;
             audioSource.Play();
-            string res = string.Empty;
-            {
-                res = "https://play.google.com/store/apps/details?id=com.example.app";
-            }
             SNS.TwitterView.Share("彼氏ができました∑d(´∀`*)", null, SNS.TwitterView.GetScreenCaptureUrl());
            
         }
@@ -670,9 +666,7 @@ namespace GodTouches
         {
             audioSource.clip = sound02;
             audioSource.Play();
-            
-            string resADKey = PlayerPrefs.GetString("returnADKEY", "0");
- 
+
             PlayerPrefs.SetInt("key_ad_mode", 2);
             PlayerPrefs.Save();
             imageWindow2.SetActive(true);
