@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The game's jobs, driven through the example's scenes as a player would.
+// The game, driven through the example's scenes as a player would.
 public class GameTests : World
 {
 	private static string Scene { get { return SceneManager.GetActiveScene().name; } }
