@@ -10,7 +10,7 @@ public class UIDialog_Yes : UIDialog {
 	//============================== Public Methods ==============================
 	public static UIDialog_Yes Open( string titleText, string msgText ) {
 		var prefab	= Resources.Load<GameObject>( "Common/UIDialog_Yes" ) ;
-		var obj		= (GameObject)GameObject.Instantiate( prefab ) ;
+		var obj		= GameObject.Instantiate( prefab ) ;
 		var dialog	= obj.GetComponent<UIDialog_Yes>() ;
 		dialog.Init( titleText, msgText ) ;
 		return dialog ;

@@ -32,7 +32,7 @@ public class UIDialog_YesNo : UIDialog {
 		/// <returns>The open.</returns>
 		public static UIDialog_YesNo Open( string titleText, string msgText ) {
 			GameObject prefab = Resources.Load<GameObject>("Common/UIDialog_YesNo");
-			GameObject go = GameObject.Instantiate( prefab ) as GameObject ;
+			GameObject go = GameObject.Instantiate( prefab ) ;
 			var dialog = go.GetComponent<UIDialog_YesNo>() ;
 			dialog.Init( titleText, msgText );
 			return dialog;
